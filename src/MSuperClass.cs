@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// State in static fields survives scene loads.
+/// </summary>
+public static class MSuperClass  {
+
+	public static bool isSplashScreen = true;
+
+ 	public static Color BallonColor = Color.red;
+	public static int ColorIndex = 0;
+
+	/// <summary>
+	/// true means sound plays; readers mute when it is false.
+	/// </summary>
+	public static bool soundOff = true;
+
+	public static int levelToOpen = 1;
+
+	public static  int gameScore = 0;
+
+	public static int theme = 1;
+	public static int customTheme = 0;
+
+	public static string currentLevel="Level_01";
+}
