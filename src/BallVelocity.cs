@@ -11,6 +11,7 @@ public class BallVelocity : MonoBehaviour {
 	Rigidbody2D body2d;
 	float timer;
     float time;
+	bool tapped;
 	
 
 	void Start () 
@@ -18,6 +19,13 @@ public class BallVelocity : MonoBehaviour {
 		body2d = GetComponent<Rigidbody2D> ();
 		// Minimum gap between pushes in seconds; taps inside it are ignored.
 		time = .2f;
+	}
+
+	// A tap is seen for one rendered frame only, and a frame may pass with no fixed step: it is
+	// caught here, while the game runs, and kept for the next fixed step.
+	void Update ()
+	{
+		if (Input.GetMouseButtonDown(0)&&Time.timeScale>0) tapped=true;
 	}
 
 	void FixedUpdate ()
@@ -33,7 +41,7 @@ public class BallVelocity : MonoBehaviour {
 		GmScript.instance.mousePointref.transform.position = mousePos;
 
 
-		if (Input.GetMouseButtonDown(0)&&timer>time)
+		if (tapped&&timer>time)
 		{
 			timer=0;
 			// The vector points from tap to balloon, so the push goes away from the finger. A tap
@@ -44,6 +52,7 @@ public class BallVelocity : MonoBehaviour {
 			body2d.AddForce (force); 
 			body2d.angularVelocity=Mathf.Sin(angle)*Mathf.Cos(angle)+(speed*3);
 		}
+		tapped=false;
 
 		// A near-zero vertical speed snaps the body to rest and clears its spin.
 		if (Mathf.Abs(body2d.velocity.y)<0.0001f)

@@ -321,7 +321,7 @@ public class GmScript : MonoBehaviour {
 	public void SetScore(int val)
 	{
 		scoreValue+=val;
-		scoreUpdate=!scoreUpdate;
+		scoreUpdate=true;
 	}
 
 	/// <summary>

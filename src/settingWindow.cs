@@ -49,6 +49,7 @@ Color.grey,
         {
             MSuperClass.ColorIndex = PlayerPrefs.GetInt("balloonColor");
             MSuperClass.BallonColor = mlist[MSuperClass.ColorIndex];
+            index = MSuperClass.ColorIndex;
         }
         else
         {

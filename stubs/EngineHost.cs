@@ -61,7 +61,8 @@ namespace UnityEngine
 			PlayerPrefs.Forget();
 		}
 
-		public static void Frame()
+		// fixedStep false: a rendered frame in which no fixed step falls, as at frame rates above 50.
+		public static void Frame(bool fixedStep = true)
 		{
 			Time.time += Time.deltaTime;
 			List<MonoBehaviour> live = Find<MonoBehaviour>().ToList();
@@ -75,7 +76,7 @@ namespace UnityEngine
 				b.started = true;
 				Call(b, "Start");
 			}
-			if (Time.timeScale > 0)
+			if (fixedStep && Time.timeScale > 0)
 			{
 				Broadcast("FixedUpdate");
 				Physics();

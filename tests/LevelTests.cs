@@ -35,6 +35,12 @@ namespace GameTests
 			Wait(0.3f);
 			Do("tap 100 100");
 			Assert.True(Body.velocity.x > 0);
+			Wait(0.3f);
+			float falling = Body.velocity.y;
+			EngineHost.Tap(240, 100);
+			EngineHost.Frame(false);
+			Player.Step();
+			Assert.True(Body.velocity.y > falling + 10);
 			Wait(3);
 			Vector3 camera = Find("Main Camera").transform.position;
 			Assert.Equal(0, camera.x);

@@ -161,6 +161,11 @@ namespace GameTests
 			Assert.Contains("Balloon Color : yellow", EngineHost.GuiDrawn);
 			Do("tap 370 450");
 			Assert.Empty(EngineHost.GuiDrawn);
+			Relaunch();
+			PlayerPrefs.SetInt("balloonColor", 4);
+			Menu();
+			Do("click openOption");
+			Assert.Contains("Balloon Color : green", EngineHost.GuiDrawn);
 		}
 	}
 }
