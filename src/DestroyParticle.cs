@@ -5,8 +5,8 @@ public class DestroyParticle : MonoBehaviour {
 
 	void Awake()
 	{
-		// soundOff true means sound is on: volume 0.2, otherwise muted.
-		if (!MSuperClass.soundOff)
+		// Volume 0.2 with sound on, otherwise muted.
+		if (!MSuperClass.soundOn)
 		{
 			GetComponent<AudioSource>().volume=0;
 		}

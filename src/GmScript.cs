@@ -73,8 +73,8 @@ public class GmScript : MonoBehaviour {
 	void Awake()
 	{
     	maudio = GetComponent<AudioSource>();
-		// Same flag sense as elsewhere: soundOff true plays at half volume.
-		if (!MSuperClass.soundOff)
+		// With sound on, both play at half volume.
+		if (!MSuperClass.soundOn)
 		{
 			maudio.volume=0;
 			bgMusic.volume=0;

@@ -11,9 +11,9 @@ public static class MSuperClass  {
 	public static int ColorIndex = 0;
 
 	/// <summary>
-	/// true means sound plays; readers mute when it is false.
+	/// Readers mute their audio when it is false.
 	/// </summary>
-	public static bool soundOff = true;
+	public static bool soundOn = true;
 
 	public static int levelToOpen = 1;
 

@@ -61,9 +61,9 @@ public class MenuScript : MonoBehaviour {
 
         if (PlayerPrefs.HasKey("soundNoOff")) //intialization of game 
         {
-            // Saved as 1 or 0. When the toggle is on, sound is off.
-            MSuperClass.soundOff = (PlayerPrefs.GetInt("soundNoOff") == 1 ? true : false);
-            sounOnOffSwitch.isOn = MSuperClass.soundOff;
+            // Saved as 1 or 0. When the toggle is on, sound plays.
+            MSuperClass.soundOn = (PlayerPrefs.GetInt("soundNoOff") == 1 ? true : false);
+            sounOnOffSwitch.isOn = MSuperClass.soundOn;
         }
         
         if (PlayerPrefs.HasKey("Levels"))
@@ -157,8 +157,8 @@ public class MenuScript : MonoBehaviour {
 
     public void SoundOnOff()
     {
-        MSuperClass.soundOff = sounOnOffSwitch.isOn;
-        PlayerPrefs.SetInt("soundNoOff", (MSuperClass.soundOff ? 1 : 0));
+        MSuperClass.soundOn = sounOnOffSwitch.isOn;
+        PlayerPrefs.SetInt("soundNoOff", (MSuperClass.soundOn ? 1 : 0));
     }
 
     public void themeonOff()

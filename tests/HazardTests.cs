@@ -109,7 +109,7 @@ namespace GameTests
 		[Fact]
 		public void SoundOffMutesTheLevelAndTheBurst()
 		{
-			MSuperClass.soundOff = false;
+			MSuperClass.soundOn = false;
 			Load("Level_01");
 			Hit();
 			Assert.Equal(0, Gm.maudio.volume);

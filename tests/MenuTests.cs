@@ -35,7 +35,7 @@ namespace GameTests
 			PlayerPrefs.SetInt("currentTheme", 3);
 			Load("Level_menu");
 			Assert.Equal(2, MSuperClass.ColorIndex);
-			Assert.False(MSuperClass.soundOff);
+			Assert.False(MSuperClass.soundOn);
 			Assert.Equal(4, MSuperClass.levelToOpen);
 			Assert.Equal(120, MSuperClass.gameScore);
 			Assert.Equal(1, MSuperClass.customTheme);
@@ -90,7 +90,7 @@ namespace GameTests
 			Assert.Equal(0, MSuperClass.customTheme);
 			Assert.Equal(0, PlayerPrefs.GetInt("customtheme"));
 			Do("set sounOnOffSwitch off");
-			Assert.False(MSuperClass.soundOff);
+			Assert.False(MSuperClass.soundOn);
 			Assert.True(PlayerPrefs.HasKey("soundNoOff"));
 			Assert.Equal(0, PlayerPrefs.GetInt("soundNoOff"));
 			Do("click SettingpanelOff");

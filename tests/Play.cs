@@ -26,7 +26,7 @@ namespace GameTests
 			MSuperClass.isSplashScreen = true;
 			MSuperClass.BallonColor = Color.red;
 			MSuperClass.ColorIndex = 0;
-			MSuperClass.soundOff = true;
+			MSuperClass.soundOn = true;
 			MSuperClass.levelToOpen = 1;
 			MSuperClass.gameScore = 0;
 			MSuperClass.theme = 1;
