@@ -17,7 +17,7 @@ public class GmScript : MonoBehaviour {
 	public GameObject mousePointref;
 	public GameObject ballref;
 
-	Colliusion Compo;
+	Colliusion ballCollision;
 	bool isNewBall;
   	Animator  anim;
 
@@ -53,7 +53,7 @@ public class GmScript : MonoBehaviour {
 	public AudioSource bgMusic;
 	public Text needMore;
 
-	bool istrue = true;
+	bool isSolid = true;
 
 	public List<Image> Images;
 
@@ -145,8 +145,8 @@ public class GmScript : MonoBehaviour {
 	{
 		ballref.SetActive(true);
 
-		Compo = ballref.GetComponent<Colliusion>();
-		Compo.isAlive=false;
+		ballCollision = ballref.GetComponent<Colliusion>();
+		ballCollision.isAlive=false;
 
 
 		Invoke("StartColl",1);
@@ -159,7 +159,7 @@ public class GmScript : MonoBehaviour {
 	/// </summary>
 	void StartColl()
 	{
-		Compo.isAlive=true;
+		ballCollision.isAlive=true;
 		isNewBall=false;
 		BalloonColor.a=1;
 		ballref.GetComponent<SpriteRenderer>().color=BalloonColor;
@@ -171,9 +171,9 @@ public class GmScript : MonoBehaviour {
 	float timer = 0;
 	float realTimer = 0;
 	public float RealtimeValue;
-	float realtime = 1;
+	float countdownStep = 1;
 
-	bool isTimeout = true;
+	bool warnLowTime = true;
 	bool isWin;
 	bool endlife = true;
 	void Update () {
@@ -187,13 +187,13 @@ public class GmScript : MonoBehaviour {
 			if (timer>time)
 			{
 				timer=0;
-				istrue=true;
+				isSolid=true;
 				BalloonColor.a=1;
 				ballref.GetComponent<SpriteRenderer>().color=BalloonColor;
 			}
-			else if (timer>time/2&&istrue)
+			else if (timer>time/2&&isSolid)
 			{
-				istrue=false;
+				isSolid=false;
 				BalloonColor.a=0.4f;
 				ballref.GetComponent<SpriteRenderer>().color=BalloonColor;
 			}
@@ -238,10 +238,10 @@ public class GmScript : MonoBehaviour {
 		}
 
 
-		// The countdown uses scaled deltaTime, so it halts while paused. It drops 1 per `realtime`
-		// seconds and stops once lives are -1.
+		// The countdown uses scaled deltaTime, so it halts while paused. It drops 1
+		// per `countdownStep` seconds and stops once lives are -1.
 		realTimer+=Time.deltaTime;
-		if (realTimer>realtime&&RealtimeValue>0&&Lives!=-1)
+		if (realTimer>countdownStep&&RealtimeValue>0&&Lives!=-1)
 		{
 			realTimer=0;
 			RealtimeValue-=1;
@@ -266,18 +266,19 @@ public class GmScript : MonoBehaviour {
 			Destroy(ballref);
 			
 		}
-		// Under 10 seconds the warning clip loops; isTimeout keeps it from restarting every frame.
-		if (RealtimeValue<10&&isTimeout&&!isWin)
+		// Under 10 seconds the warning clip loops; clearing warnLowTime keeps it from restarting
+		// every frame.
+		if (RealtimeValue<10&&warnLowTime&&!isWin)
 		{
-			isTimeout=false;
+			warnLowTime=false;
 			maudio.clip=timeOut;
 			maudio.loop=true;
 			maudio.Play();
 		}
 		// A time pickup lifting the clock above 10 ends the warning. At exactly 10 neither branch
 		// runs.
-		if (RealtimeValue>10&& !isTimeout)
-		{isTimeout=true;
+		if (RealtimeValue>10&& !warnLowTime)
+		{warnLowTime=true;
 		
 
 			maudio.Stop();
@@ -328,9 +329,9 @@ public class GmScript : MonoBehaviour {
 	/// Lives are capped at 3, and each life above the cap becomes 20 points. With 3 lives, a pickup
 	/// leaves 3 lives and adds 20. Images needs at least Lives entries; at -1 no icon shows.
 	/// </summary>
-	public void lifeChange(int a)
+	public void lifeChange(int amount)
 	{
-		Lives +=a;
+		Lives +=amount;
 
 		if	(Lives>3)
 		{
@@ -401,7 +402,7 @@ public class GmScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Music restarts after 2 seconds; resetting isTimeout lets a low clock replay its warning.
+	/// Music restarts after 2 seconds; setting warnLowTime again lets a low clock replay its warning.
 	/// </summary>
 	public void ContinueButtonClick()
 	{
@@ -409,7 +410,7 @@ public class GmScript : MonoBehaviour {
 		ScreenDim.SetActive(false);
 		Time.timeScale=1;
 		bgMusic.PlayDelayed(2);
-		isTimeout=true;
+		warnLowTime=true;
 	}
 
 	/// <summary>
