@@ -11,7 +11,7 @@ public class MenuScript : MonoBehaviour {
     public GameObject Settingpanel;
     public GameObject levelPanel;
     public GameObject helpPanel;
-    List<Color> mlist;
+    List<Color> colors;
     public Slider colorslider;
     public Slider Themeslider;
     public Image balloonColor;
@@ -22,7 +22,7 @@ public class MenuScript : MonoBehaviour {
     Sprite[] balloonsprites;
 	void Start () {
         // Only the first six sprites from Resources/uiBalloon are kept. Their order must match
-        // mlist, so one ColorIndex picks both the sprite and the colour.
+        // colors, so one ColorIndex picks both the sprite and the colour.
         balloonsprites = new Sprite[6];
         Sprite[] loadedSprites = Resources.LoadAll<Sprite>("uiBalloon");
         for (int i = 0; i < 6; i++)
@@ -32,7 +32,7 @@ public class MenuScript : MonoBehaviour {
 
         // There are six colours, indexed by ColorIndex, so a saved balloonColor must be in the
         // range 0 to 5.
-        mlist = new List<Color>() 
+        colors = new List<Color>() 
         {
             new Color32(0,108,171,255),
             new Color32(0,198,74,255),
@@ -50,12 +50,12 @@ public class MenuScript : MonoBehaviour {
             // The balloonColor key is also read by settingWindow, which indexes its own ten-colour
             // list with it.
             MSuperClass.ColorIndex = PlayerPrefs.GetInt("balloonColor");
-            MSuperClass.BallonColor = mlist[MSuperClass.ColorIndex];
+            MSuperClass.BallonColor = colors[MSuperClass.ColorIndex];
         }
         else
         {
             MSuperClass.ColorIndex = 0;
-            MSuperClass.BallonColor = mlist[0];
+            MSuperClass.BallonColor = colors[0];
             
         }
 
@@ -141,7 +141,7 @@ public class MenuScript : MonoBehaviour {
         // becomes 2.
         MSuperClass.ColorIndex = Mathf.FloorToInt(colorslider.value);
         colorslider.value = MSuperClass.ColorIndex;
-        MSuperClass.BallonColor = mlist[MSuperClass.ColorIndex];
+        MSuperClass.BallonColor = colors[MSuperClass.ColorIndex];
         balloonColor.sprite = balloonsprites[MSuperClass.ColorIndex];
         PlayerPrefs.SetInt("balloonColor", MSuperClass.ColorIndex);
     }

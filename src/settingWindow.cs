@@ -5,9 +5,9 @@ public class settingWindow : MonoBehaviour {
     public float hSliderValue = 0;
     static float windowHeight=150f ;
     static float windowwidth=300f;
-    bool mrender;
-    List<Color> mlist;
-    List<string> mClist;
+    bool showWindow;
+    List<Color> colors;
+    List<string> colorNames;
     public GUISkin style;
     int index = 0;
 
@@ -17,8 +17,8 @@ public class settingWindow : MonoBehaviour {
     Rect windowRect = new Rect((Screen.width / 2) - (windowwidth / 2), (Screen.height / 2) - (windowHeight / 2), windowwidth,windowHeight);
 	// Use this for initialization
   	void Awake () {
-        // Ten colours. mClist must name them in the same order.
-        mlist = new List<Color>()
+        // Ten colours. colorNames must name them in the same order.
+        colors = new List<Color>()
         {
           Color.red,
 Color.blue,
@@ -31,7 +31,7 @@ Color.white,
 Color.yellow,
 Color.grey,
         };
-        mClist = new List<string>(){ "red",
+        colorNames = new List<string>(){ "red",
 "blue",
 "cyan",
 "gray",
@@ -48,19 +48,19 @@ Color.grey,
         if (PlayerPrefs.HasKey("balloonColor"))
         {
             MSuperClass.ColorIndex = PlayerPrefs.GetInt("balloonColor");
-            MSuperClass.BallonColor = mlist[MSuperClass.ColorIndex];
+            MSuperClass.BallonColor = colors[MSuperClass.ColorIndex];
             index = MSuperClass.ColorIndex;
         }
         else
         {
             MSuperClass.ColorIndex = index;
-            MSuperClass.BallonColor = mlist[index];
+            MSuperClass.BallonColor = colors[index];
         }
     }
     void OnGUI()
     {
         GUI.skin = style;
-        if (mrender)
+        if (showWindow)
         {
             windowRect = GUI.Window(0, windowRect, DoMyWindow, "My Window");
 
@@ -73,22 +73,22 @@ Color.grey,
         GUI.DragWindow(new Rect(0, 0, 10000, 20));
         if (GUI.Button(new Rect(260, 1, 40, 40), "X"))
         {
-            mrender = false;
+            showWindow = false;
         }
-        GUI.Label(new Rect(2, 20, 150, 20), "Balloon Color : " + mClist[index]);
+        GUI.Label(new Rect(2, 20, 150, 20), "Balloon Color : " + colorNames[index]);
         // The slider runs from 0 to 10. The Min below maps 10 to the last index: 10 becomes 9.
         hSliderValue = GUI.HorizontalSlider(new Rect(145, 24, 80, 20), hSliderValue, 0.0f, 10.0f);
         if (GUI.changed)
         {
-            index = Mathf.Min(Mathf.FloorToInt(hSliderValue), mlist.Count - 1);
-            MSuperClass.BallonColor = mlist[index];
+            index = Mathf.Min(Mathf.FloorToInt(hSliderValue), colors.Count - 1);
+            MSuperClass.BallonColor = colors[index];
             MSuperClass.ColorIndex = index;
         }
 
     }
     public void openOption() 
     {
-        mrender = !mrender;
+        showWindow = !showWindow;
     }
   
 }
