@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class FateinScript : MonoBehaviour {
 
-	bool done = true;
+	bool fading = true;
 	public Image screens;
 	Color imgColor =Color.black ;
 
@@ -13,7 +13,7 @@ public class FateinScript : MonoBehaviour {
 
 	void Update () 
 	{
-		if (done)
+		if (fading)
 		{
 			// Lerp toward black eases in and never quite arrives; snapping above alpha 0.9 ends
 			// the fade.
@@ -21,7 +21,7 @@ public class FateinScript : MonoBehaviour {
 			if (screens.color.a > 0.9f)
 			{
 				screens.color = imgColor;
-				done = false;
+				fading = false;
 				text.SetActive(true);
 				button.SetActive(true);
 			}

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 public class FateoutScreen : MonoBehaviour {
     public Image screens;
     Color imgColor;
-    bool checkitout;
+    bool fading;
     public float time;
     public bool isfalse;
     public GameObject groupPanel;
@@ -11,7 +11,7 @@ public class FateoutScreen : MonoBehaviour {
 	void Start () {
         imgColor = screens.color;
         imgColor.a = 0f;
-        // The fade waits `time` seconds, then startfate flips checkitout.
+        // The fade waits `time` seconds, then startfate flips fading.
         Invoke("startfate", time);
         if (MSuperClass.isSplashScreen==false) {
             groupPanel.SetActive(true);
@@ -27,7 +27,7 @@ public class FateoutScreen : MonoBehaviour {
 
             screens.gameObject.SetActive(false);
         }
-        if (checkitout && MSuperClass.isSplashScreen==true)
+        if (fading && MSuperClass.isSplashScreen==true)
         {
             // Each frame moves the alpha a fraction of the way to zero, so it only gets close and
             // never arrives; that is why the 0.01 threshold below ends the fade.
@@ -35,7 +35,7 @@ public class FateoutScreen : MonoBehaviour {
             if (screens.color.a < 0.01f)
             {
                 screens.gameObject.SetActive(false);
-                checkitout = false;
+                fading = false;
                 if (isfalse)
                 {
                     MSuperClass.isSplashScreen = false;
@@ -46,6 +46,6 @@ public class FateoutScreen : MonoBehaviour {
     }
     void startfate()
     {
-        checkitout = !checkitout;
+        fading = !fading;
     }
 }

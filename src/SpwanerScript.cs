@@ -42,7 +42,7 @@ public class SpwanerScript : MonoBehaviour {
 
 	IEnumerator movespwan()	
 	{
-		bool isset = true;
+		bool speedUpPending = true;
 		float ranMax = minMax.y;
 		float ranMin = minMax.x;
 		while (true)
@@ -54,9 +54,9 @@ public class SpwanerScript : MonoBehaviour {
 			}
 			// Past y 40 the wait range drops by 2 seconds once. With minMax (3, 5) the waits
 			// become 1 to 3 seconds.
-			if (campos.position.y>40&&isset)
+			if (campos.position.y>40&&speedUpPending)
 			{
-				isset=false;
+				speedUpPending=false;
 				ranMax-=2;
 				ranMin-=2;
 			}
